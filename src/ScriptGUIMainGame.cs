@@ -264,8 +264,8 @@ public class ScriptGUIMainGame : MonoBehaviour {
 					if(tmpTouchName==tmp.name){
 						// While the tier popup is open, only the popup buttons in the else branch
 						// respond. The grid and the shop button are ignored.
+						string _name = tmp.name;
 						if(!popupActive){
-							string _name = tmp.name;
 							
 							if(_name == "UnPause"){
 									// The cooldown stops the same press that opened the pause
@@ -578,8 +578,8 @@ public class ScriptGUIMainGame : MonoBehaviour {
 							Collider tmp = findCollider.collider;
 							
 							if(tmpTouchName==tmp.name){
+								string _name = tmp.name;
 								if(!popupActive){
-									string _name = tmp.name;
 									
 									if(_name == "UnPause"){
 											if(tCoolDown>1.0f){
