@@ -1032,8 +1032,8 @@ public class ScriptGUIMainGame : MonoBehaviour {
 	//popupActiveMode
 	void popupActiveMode(string _name){
 		nameActive = _name;
-		checkMode(_name);
 		popup.SendMessage("messageShowDes",_name);
+		checkMode(_name);
 		popupActive = true;
 		popup.position = popupPosition;
 	}

@@ -14,10 +14,6 @@ public class ScriptSkillPopup : MonoBehaviour {
 	static string[,] statNames = {{"Attack","Defense","Combo","Agility","Skill"},{"攻击","防御","连击","敏捷","技能"}};
 	static string[,] gives = {{"Damage {0}","Defense {0}%","Max combo {0}","Agility {0}","Skill damage {0}"},{"伤害 {0}","防御 {0}%","最大连击 {0}","敏捷 {0}","技能伤害 {0}"}};
 	
-	void Start(){
-		messageMode(0);
-	}
-	
 	/// <summary>
 	/// Starts afresh for a tier such as "combo3": its name and what it gives, with no cost line and no
 	/// button until messageMode.
@@ -50,12 +46,12 @@ public class ScriptSkillPopup : MonoBehaviour {
 	
 	/// <summary>
 	/// 1 active: no button; 2 owned: BTActive; 3 buyable: BTBuy; 4 cannot afford: BTCash2. ExitPopupIcon
-	/// shows with each; 0 hides them all.
+	/// always shows; 0, a locked tier, shows it alone.
 	/// </summary>
 	void messageMode(int mode){
 		this.mode = mode;
 		for(int i=0;i<buttons.Length;i++){
-			bool show = mode > 0 && (i == 0 || i == mode-1);
+			bool show = i == 0 || i == mode-1;
 			buttons[i].renderer.enabled = show;
 			buttons[i].collider.enabled = show;
 		}

@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// Opens the example's scene on a save of "key=value" lines and runs the example's commands. Log holds
-/// what the scene printed since the last open.
+/// what the scene printed during the last open or run.
 /// </summary>
 public static class Scene {
 	public static StringWriter log;
@@ -18,7 +18,14 @@ public static class Scene {
 		Host.open(level, platform, language);
 	}
 	
+	public static string paused(string save, params string[] commands){
+		open(save);
+		run("pause", "frames 25");
+		return run(commands);
+	}
+	
 	public static string run(params string[] commands){
+		log.GetStringBuilder().Clear();
 		foreach(string command in commands)
 			Host.command(command);
 		return Host.state();
