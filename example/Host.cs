@@ -80,7 +80,7 @@ public static class Host {
 		screen.textShowExp = add<tk2dTextMesh>("TextExp");
 		screen.textShowMoney = add<tk2dTextMesh>("TextMoney");
 		screen.textShowPoint = add<UILabel>("TextPoint");
-		screen.showCashAll = new Transform[]{ make("ShopPanel", 400, 240, 0.5f, 800, 480).transform, make("ExitCash", 700, 60, 0.4f, 50, 50).transform };
+		screen.showCashAll = new Transform[]{ add<Renderer>("ShopPanel").transform, make("ExitCash", 700, 60, 0.4f, 50, 50).transform };
 		screen.showConfirmMainmenu = new Transform[]{ make("ConfirmBG", 400, 240, 0.5f, 800, 480).transform,
 			make("btShowYes", 350, 200, 0.4f, 60, 30).transform, make("btShowNo", 450, 200, 0.4f, 60, 30).transform };
 		screen.sf_openUI = new AudioClip{ name = "sf_openUI" };
@@ -126,12 +126,14 @@ public static class Host {
 		case "click":
 			press(words[1], TouchPhase.Began);
 			press(words[1], TouchPhase.Ended);
+			frame();
 			break;
 		case "hold":
 			press(words[1], TouchPhase.Stationary);
 			break;
 		case "escape":
 			Input.keyDown = KeyCode.Escape;
+			frame();
 			frame();
 			break;
 		case "frames":

@@ -1,4 +1,4 @@
-// Stand-in for the in-app store plug-in: billing is not rebuilt. On OpenBuy it answers a frame later
+// Stand-in for the in-app store plug-in: billing is not rebuilt. On OpenBuy it answers 10 frames later
 // with OpenBuyTable, its product list; it makes no purchase and never answers paid.
 using UnityEngine;
 using System.Collections;
@@ -9,7 +9,8 @@ public class InAppStore : MonoBehaviour {
 	}
 	
 	IEnumerator answer(){
-		yield return null;
+		for(int i=0;i<10;i++)
+			yield return null;
 		SendMessage("OpenBuyTable");
 	}
 }
