@@ -262,9 +262,9 @@ public class ScriptGUIMainGame : MonoBehaviour {
 					// Press-and-release must hit the same collider name. Dragging off a button
 					// cancels the click.
 					if(tmpTouchName==tmp.name){
+						string _name = tmp.name;
 						// While the tier popup is open, only the popup buttons in the else branch
 						// respond. The grid and the shop button are ignored.
-						string _name = tmp.name;
 						if(!popupActive){
 							
 							if(_name == "UnPause"){
