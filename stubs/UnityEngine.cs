@@ -71,7 +71,6 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
-		public Camera camera { get { return gameObject.camera; } }
 		public void SendMessage(string methodName, object value = null){ gameObject.SendMessage(methodName, value); }
 	}
 	
@@ -188,7 +187,7 @@ namespace UnityEngine {
 		}
 	}
 	
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended }
 	public enum KeyCode { None, Escape }
 	public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 	
