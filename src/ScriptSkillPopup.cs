@@ -15,8 +15,8 @@ public class ScriptSkillPopup : MonoBehaviour {
 	static string[,] gives = {{"Damage {0}","Defense {0}%","Max combo {0}","Agility {0}","Skill damage {0}"},{"伤害 {0}","防御 {0}%","最大连击 {0}","敏捷 {0}","技能伤害 {0}"}};
 	
 	/// <summary>
-	/// Starts afresh for a tier such as "combo3": its name and what it gives, with no cost line and no
-	/// button until messageMode.
+	/// Starts afresh for a tier such as "combo3": its name and what it gives, with no cost line and only
+	/// ExitPopupIcon until messageMode.
 	/// </summary>
 	void messageShowDes(string tier){
 		int stat = System.Array.IndexOf(stats,tier.Substring(0,tier.Length-1));
