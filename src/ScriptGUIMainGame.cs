@@ -537,14 +537,14 @@ public class ScriptGUIMainGame : MonoBehaviour {
 				}
 				
 			}else{
-				// Holding on UnPause hides the banner on every frame of the hold. Unlike the
-				// release path, this branch does not check LunarAdmob.cur.
+				// Holding on UnPause hides the banner on every frame of the hold, where a monster
+				// exists and LunarAdmob.cur is set, as on the release.
 				if(Input.GetMouseButton(0)){ // hold
 				RaycastHit findCollider;
 					if(Physics.Raycast(CamGUIMain.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)),out findCollider,10f))
 					{//Define Objects
 						if(findCollider.collider.name=="UnPause"){
-							if(GameObject.FindGameObjectsWithTag("Monster").Length > 0)
+							if(GameObject.FindGameObjectsWithTag("Monster").Length > 0 && LunarAdmob.cur != null)
 							{
 								LunarAdmob.cur.HideBanner();
 							}
@@ -943,7 +943,7 @@ public class ScriptGUIMainGame : MonoBehaviour {
 			if(PlayerPrefs.GetInt("aBladeDancer") < 1)
 			{	PlayerPrefs.SetInt("aBladeDancer", 1);
 				if(LocalizeManager.language == Language.En)
-					GlobalVar.achiveUnlock.Add("aBladeDancer");
+					GlobalVar.achiveUnlock.Add("Blade Dancer");
 				else if(LocalizeManager.language == Language.Cn)
 					GlobalVar.achiveUnlock.Add("剑舞者");
 			}
@@ -970,7 +970,7 @@ public class ScriptGUIMainGame : MonoBehaviour {
 			if(PlayerPrefs.GetInt("aWindRunner") < 1)
 			{	PlayerPrefs.SetInt("aWindRunner", 1);
 				if(LocalizeManager.language == Language.En)
-					GlobalVar.achiveUnlock.Add("aWindRunner");
+					GlobalVar.achiveUnlock.Add("Wind Runner");
 				else if(LocalizeManager.language == Language.Cn)
 					GlobalVar.achiveUnlock.Add("风行者");
 			}	

@@ -19,6 +19,9 @@ public class PauseTests {
 		Assert.DoesNotContain("banner hidden", Scene.log.ToString());
 		Scene.run("pause", "hold UnPause");
 		Assert.Contains("banner hidden", Scene.log.ToString());
+		LunarAdmob.cur = null;
+		Scene.run("hold UnPause");
+		Assert.DoesNotContain("banner hidden", Scene.log.ToString());
 		GameObject.Find("Monster").tag = "Untagged";
 		Scene.run("frames 25", "click UnPause");
 		Assert.DoesNotContain("banner hidden", Scene.log.ToString());
