@@ -1237,11 +1237,11 @@ public class ScriptGUIMainGame : MonoBehaviour {
 	/// </summary>
 	void updateStat(){
 		for(int i=0;i<5;i++){
-			GameObject.Find("atk"+i).SendMessage("messageMode",(int.Parse(GlobalVar.statMode[0,i].ToString())));
-			GameObject.Find("def"+i).SendMessage("messageMode",(int.Parse(GlobalVar.statMode[1,i].ToString())));
-			GameObject.Find("combo"+i).SendMessage("messageMode",(int.Parse(GlobalVar.statMode[2,i].ToString())));
-			GameObject.Find("agi"+i).SendMessage("messageMode",(int.Parse(GlobalVar.statMode[3,i].ToString())));
-			GameObject.Find("skill"+i).SendMessage("messageMode",(int.Parse(GlobalVar.statMode[4,i].ToString())));
+			GameObject.Find("atk"+i).SendMessage("messageMode",GlobalVar.statMode[0,i]);
+			GameObject.Find("def"+i).SendMessage("messageMode",GlobalVar.statMode[1,i]);
+			GameObject.Find("combo"+i).SendMessage("messageMode",GlobalVar.statMode[2,i]);
+			GameObject.Find("agi"+i).SendMessage("messageMode",GlobalVar.statMode[3,i]);
+			GameObject.Find("skill"+i).SendMessage("messageMode",GlobalVar.statMode[4,i]);
 		}
 	}
 	
