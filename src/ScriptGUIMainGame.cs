@@ -564,9 +564,7 @@ public class ScriptGUIMainGame : MonoBehaviour {
 						RaycastHit findCollider;
 						if(Physics.Raycast(CamGUIMain.ScreenPointToRay(new Vector3(tmp_touch.position.x,tmp_touch.position.y,0)),  out findCollider,10f))
 						{//Define Objects
-							Collider tmp = findCollider.collider;
-							
-							tmpTouchName = tmp.name;
+							tmpTouchName = findCollider.collider.name;
 						}else{
 							tmpTouchName = string.Empty;
 						}
