@@ -1098,20 +1098,20 @@ public class ScriptGUIMainGame : MonoBehaviour {
 	void checkMode(string _name){
 		//atk0
 		//define mode
-		int _tmp = 0;
+		int _stat = 0;
 		if(_name[1]=='t'){
-			_tmp = 0;
+			_stat = 0;
 		}else if(_name[1]=='e'){
-			_tmp = 1;
+			_stat = 1;
 		}else if(_name[1]=='o'){
-			_tmp = 2;
+			_stat = 2;
 		}else if(_name[1]=='g'){
-			_tmp = 3;
+			_stat = 3;
 		}else if(_name[1]=='k'){
-			_tmp = 4;
+			_stat = 4;
 		}
 		
-		popupActiveIndex[0] = _tmp;
+		popupActiveIndex[0] = _stat;
 		// Only the final character is parsed, so tiers are limited to 0..9. A non-digit there
 		// makes int.Parse throw.
 		popupActiveIndex[1] = int.Parse(_name[(_name.Length-1)].ToString());
